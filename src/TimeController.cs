@@ -1,0 +1,118 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Countdown timer. It starts at 1:00 and ends the game when it reaches 0:00.
+/// </summary>
+public class TimeController : MonoBehaviour
+{
+    public static TimeController instance;
+    [SerializeField]
+    Text timerText;
+
+    public int second, minute;
+
+    private void Awake ()
+    {
+        instance = this;
+
+    }
+    void Start ()
+    {
+        minute = 1;
+        second = 0;
+        DisplayTime();   
+
+        StartCoroutine(UpdateTimer());
+    }
+
+    IEnumerator UpdateTimer()
+    {
+        // Each tick waits 1.5 s of scaled time, so a displayed second takes 1.5 s. Pause also
+        // stops the wait because timeScale is 0.
+        yield return new WaitForSeconds(1.5f);
+
+        if (!GamePlayController.instance.isPause)
+        {
+            if (second == 0 && minute > 0)
+            {
+                second = 59;
+                minute--;
+            }
+            else
+            {
+                second--;
+            }
+            DisplayTime();
+        }
+
+        // The check runs even while paused, and the chain ends at 0:00.
+        if (minute == 0 && second == 0)
+        {
+            GamePlayController.instance.GameOverPanel();
+        }
+        else
+        {
+            StartCoroutine(UpdateTimer());
+        }
+    }
+
+    void DisplayTime()
+    {
+        string time = string.Format("{0:00}:{1:00}", minute, second);
+        timerText.text = time;
+    }
+
+    public void AddExtraSeconds()
+    {
+        // From 0:55, adding 10 gives second 65, which becomes 1:05.
+        second += 10;
+        if (second >= 60)
+        {
+            minute++;
+            second -= 60;
+        }
+        DisplayTime();
+    }
+    public void MinusFiveSeconds()
+    {
+        int res = 60;
+        second -= 5;
+        if (second < 0)
+        {
+            // From 1:03, going back 5 gives second -2, then minute 0. Since minute is now 0, the
+            // game ends instead of showing 0:58.
+            if (minute > 0)
+            {
+                minute--;
+            }
+            else
+            {
+                minute = 0;
+            }
+            if (minute > 0)
+            {
+                res += second;
+                second = res;
+            }
+            else
+            {
+                GamePlayController.instance.GameOverPanel();
+                second = 0;
+            }
+        }
+        DisplayTime();
+    }
+
+    public void TimeOver()
+    {
+        second = 0;
+        minute = 0;
+        GamePlayController.instance.isPause = true;
+
+        DisplayTime();
+        GamePlayController.instance.GameOverPanel();
+    }
+}
