@@ -87,6 +87,12 @@ public class GamePlayController : MonoBehaviour
         isLevelComplete = true;
         SoundController.instance.die.Play();
 
+        // The countdown can also end when the time runs out, so its high score is kept here.
+        if (PlayerPrefs.GetInt("Mode") != 0 && Player.instance.score > GameController.instance.GetHighScoreTimerMode())
+        {
+            GameController.instance.SetHighScoreTimerMode(Player.instance.score);
+        }
+
         // The ad is shown 1.5 s after death, which is later than the 0.8 s panel delay, so the
         // score panel appears before the ad.
         Invoke("LoadAds", 1.5f);

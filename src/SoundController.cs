@@ -53,7 +53,7 @@ public class SoundController : MonoBehaviour
                 menu.mute = true;
             }
         }
-        else if(Application.loadedLevelName == "GamePlay")
+        else if(Application.loadedLevelName == "GamePlay" || Application.loadedLevelName == "TimerGamePlay")
         {
             menu.mute = true;
             if (GameController.instance.GetSound() == 0)

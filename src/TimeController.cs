@@ -30,9 +30,9 @@ public class TimeController : MonoBehaviour
 
     IEnumerator UpdateTimer()
     {
-        // Each tick waits 1.5 s of scaled time, so a displayed second takes 1.5 s. Pause also
-        // stops the wait because timeScale is 0.
-        yield return new WaitForSeconds(1.5f);
+        // Each tick waits 1 s of scaled time, one displayed second. Pause also stops the wait
+        // because timeScale is 0.
+        yield return new WaitForSeconds(1f);
 
         if (!GamePlayController.instance.isPause)
         {
@@ -82,18 +82,11 @@ public class TimeController : MonoBehaviour
         second -= 5;
         if (second < 0)
         {
-            // From 1:03, going back 5 gives second -2, then minute 0. Since minute is now 0, the
-            // game ends instead of showing 0:58.
+            // From 1:03, going back 5 gives second -2, so a minute is borrowed: 0:58. With no
+            // minute left the game ends at 0:00.
             if (minute > 0)
             {
                 minute--;
-            }
-            else
-            {
-                minute = 0;
-            }
-            if (minute > 0)
-            {
                 res += second;
                 second = res;
             }
