@@ -99,7 +99,8 @@ public class Player : MonoBehaviour
     void ApplyControls()
     {
         // The branch order matters: press, then release, then right-click cancel, then dragging.
-        // The frame that sets prepare does not also draw the trajectory.
+        // The frame that sets prepare does not also draw the trajectory. The release aims again
+        // from where the button is let go, so a release on the next frame never throws a stale aim.
         if (Input.GetMouseButtonDown(0))
         {
             if (!GamePlayController.instance.isPause && !GamePlayController.instance.isLevelComplete)
@@ -111,6 +112,7 @@ public class Player : MonoBehaviour
         }
         else if (Input.GetMouseButtonUp(0) && prepare)
         {
+            PrepareJump();
             Jump();
             prepare = false;
         }

@@ -41,17 +41,21 @@ public class TimeController : MonoBehaviour
                 second = 59;
                 minute--;
             }
-            else
+            else if (second > 0)
             {
                 second--;
             }
             DisplayTime();
         }
 
-        // The check runs even while paused, and the chain ends at 0:00.
+        // The check runs even while paused, and the chain ends at 0:00. A game already over (a
+        // death, TimeOver or MinusFiveSeconds) is not ended a second time.
         if (minute == 0 && second == 0)
         {
-            GamePlayController.instance.GameOverPanel();
+            if (!GamePlayController.instance.isLevelComplete)
+            {
+                GamePlayController.instance.GameOverPanel();
+            }
         }
         else
         {

@@ -49,6 +49,10 @@ public class PlayTests : GameTest
         Assert.False(Player.instance.grounded);
         Assert.Equal(0, Find("TrajectoryHolder").GetComponent<CanvasGroup>().alpha);
         Assert.Contains("sound ballThrow", output.ToString());
+
+        Run("hit Bowl", "press 540 900", "release");
+        Assert.Equal(new Vector2(0, 0), Ball.velocity);
+        Assert.True(Player.instance.grounded);
     }
 
     [Fact]
@@ -207,6 +211,14 @@ public class PlayTests : GameTest
 
         Run("wait 55", "click MinusFiveSeconds");
         Assert.Equal("00:00", TextOf("Timer"));
+        Assert.True(GamePlayController.instance.isLevelComplete);
+        Run("wait 3");
+        Assert.Equal("00:00", TextOf("Timer"));
+        Assert.Single(output.ToString().Split('\n'), line => line == "Interstitial shown: next-level-interstitial");
+
+        Run("click Restart", "wait 55", "click MinusFiveSeconds");
+        Assert.Equal("00:00", TextOf("Timer"));
+        Run("wait 1");
         Assert.True(GamePlayController.instance.isLevelComplete);
     }
 
