@@ -164,7 +164,7 @@ public class Player : MonoBehaviour
     }
     public void DrawTrajectory()
     {
-        BuildTrajectory((Vector3)rb2D.position, finalForceDir, trajectory.pointsDensity, trajectory.trajectoryDuration);
+        BuildTrajectory(rb2D.position, finalForceDir, trajectory.pointsDensity, trajectory.trajectoryDuration);
 
 
         // This loop stops one short of trajectoryPoints.Length, which keeps i within the length of
@@ -249,7 +249,7 @@ public class Player : MonoBehaviour
                 {
                     MainCamera.instance.MoveCameraUp(target.transform.position.y + 2);
                     GameObject plusFloatingOne = Instantiate(GamePlayController.instance.onePlusFlotingText, target.transform.position, Quaternion.identity);
-                    Destroy(plusFloatingOne.gameObject, .5f);
+                    Destroy(plusFloatingOne, .5f);
 
                     score += 1;
                     GamePlayController.instance.SetScore(score);
@@ -272,7 +272,7 @@ public class Player : MonoBehaviour
                 {
                     MainCamera.instance.MoveCameraUp(target.transform.position.y + 2);
                     GameObject plusFloatingTen = Instantiate(GamePlayController.instance.tenPlusFlotingText, target.transform.position, Quaternion.identity);
-                    Destroy(plusFloatingTen.gameObject, .5f);
+                    Destroy(plusFloatingTen, .5f);
 
                     SoundController.instance.diamond.Play();
 
@@ -299,7 +299,7 @@ public class Player : MonoBehaviour
                     TimeController.instance.AddExtraSeconds();
 
                     GameObject plusFloatingTimer = Instantiate(GamePlayController.instance.tenPlusFlotingTimer, target.transform.position, Quaternion.identity);
-                    Destroy(plusFloatingTimer.gameObject, .5f);
+                    Destroy(plusFloatingTimer, .5f);
                 }
 
                 oneTime = 1;
@@ -309,7 +309,7 @@ public class Player : MonoBehaviour
         if (target.gameObject.tag == "DieCollider")
         {
             GameObject deathParticle = Instantiate(GamePlayController.instance.playerDieParticle, gameObject.transform.position, Quaternion.identity);
-            Destroy(deathParticle.gameObject, .5f);
+            Destroy(deathParticle, .5f);
 
             gameObject.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
             Color currColor = gameObject.GetComponent<SpriteRenderer>().color;

@@ -17,7 +17,7 @@ public class PlayerDestructable : MonoBehaviour
             for (int i = 0; i < ballChild.Length; i++)
             {
                 ballChild[i].SetActive(true);
-                ballChild[i].gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(10, 10);
+                ballChild[i].GetComponent<Rigidbody2D>().velocity = new Vector2(10, 10);
             }
            
         }
