@@ -78,8 +78,7 @@ public class GamePlayController : MonoBehaviour
 
     void DarkBg()
     {
-        Color32 col = new Color32(133,133,133,255);
-        background.color = col ;
+        background.color = new Color32(133,133,133,255);
     } 
 
     public void GameOverPanel()

@@ -32,8 +32,7 @@ public class MainCamera : MonoBehaviour
         while (t < 1)
         {
             t += rate * Time.deltaTime;
-            Vector3 pos = Vector3.Lerp(fromPos, targetPos, t);
-            transform.position = pos;
+            transform.position = Vector3.Lerp(fromPos, targetPos, t);
             yield return 0;
         }
     }

@@ -37,12 +37,12 @@ public class SpwanController : MonoBehaviour
                 if (bowlCount % Random.Range(6, 12) == 0)
                 {
                     float y1 = Player.instance.transform.position.y;
-                    GameObject dNet = Instantiate(diamondNet, new Vector2(Random.Range(1f, 1.6f), y1 + Random.Range(.5f, 2)), Quaternion.identity);
+                    Instantiate(diamondNet, new Vector2(Random.Range(1f, 1.6f), y1 + Random.Range(.5f, 2)), Quaternion.identity);
                 }
                 else
                 {
                     float y = Player.instance.transform.position.y;
-                    GameObject n1 = Instantiate(net, new Vector2(Random.Range(1f, 1.6f), y + Random.Range(.5f, 1.5f)), Quaternion.identity);
+                    Instantiate(net, new Vector2(Random.Range(1f, 1.6f), y + Random.Range(.5f, 1.5f)), Quaternion.identity);
                 }
             }
             else if (Player.instance.transform.position.x < 2 && Player.instance.transform.position.x > 0)
@@ -50,12 +50,12 @@ public class SpwanController : MonoBehaviour
                 if (bowlCount % Random.Range(6, 12) == 0)
                 {
                     float y1 = Player.instance.transform.position.y;
-                    GameObject n1 = Instantiate(diamondNet, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 2)), Quaternion.identity);
+                    Instantiate(diamondNet, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 2)), Quaternion.identity);
                 }
                 else
                 {
                     float y1 = Player.instance.transform.position.y;
-                    GameObject n = Instantiate(net, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 1.5f)), Quaternion.identity);
+                    Instantiate(net, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 1.5f)), Quaternion.identity);
                 }
             }
         }
@@ -71,12 +71,12 @@ public class SpwanController : MonoBehaviour
                 if (bowlCount % Random.Range(2, 12) == 0)
                 {
                     float y = Player.instance.transform.position.y;
-                    GameObject n1 = Instantiate(clockPlusNet, new Vector2(Random.Range(1f, 1.6f), y + Random.Range(.5f, 2)), Quaternion.identity);
+                    Instantiate(clockPlusNet, new Vector2(Random.Range(1f, 1.6f), y + Random.Range(.5f, 2)), Quaternion.identity);
                 }
                 else
                 {
                     float y = Player.instance.transform.position.y;
-                    GameObject n1 = Instantiate(net, new Vector2(Random.Range(1f, 1.6f), y + Random.Range(.5f, 1.5f)), Quaternion.identity);
+                    Instantiate(net, new Vector2(Random.Range(1f, 1.6f), y + Random.Range(.5f, 1.5f)), Quaternion.identity);
                 }
             }
             else if (Player.instance.transform.position.x < 2 && Player.instance.transform.position.x > 0)
@@ -84,12 +84,12 @@ public class SpwanController : MonoBehaviour
                 if (bowlCount % Random.Range(2, 12) == 0)
                 {
                     float y1 = Player.instance.transform.position.y;
-                    GameObject n1 = Instantiate(clockPlusNet, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 2)), Quaternion.identity);
+                    Instantiate(clockPlusNet, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 2)), Quaternion.identity);
                 }
                 else
                 {
                     float y1 = Player.instance.transform.position.y;
-                    GameObject n = Instantiate(net, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 1.5f)), Quaternion.identity);
+                    Instantiate(net, new Vector2(Random.Range(-1f, -1.6f), y1 + Random.Range(.5f, 1.5f)), Quaternion.identity);
                 }
             }
         }

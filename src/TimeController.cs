@@ -65,8 +65,7 @@ public class TimeController : MonoBehaviour
 
     void DisplayTime()
     {
-        string time = string.Format("{0:00}:{1:00}", minute, second);
-        timerText.text = time;
+        timerText.text = string.Format("{0:00}:{1:00}", minute, second);
     }
 
     public void AddExtraSeconds()
@@ -82,7 +81,6 @@ public class TimeController : MonoBehaviour
     }
     public void MinusFiveSeconds()
     {
-        int res = 60;
         second -= 5;
         if (second < 0)
         {
@@ -91,8 +89,7 @@ public class TimeController : MonoBehaviour
             if (minute > 0)
             {
                 minute--;
-                res += second;
-                second = res;
+                second += 60;
             }
             else
             {
