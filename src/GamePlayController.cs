@@ -83,6 +83,12 @@ public class GamePlayController : MonoBehaviour
 
     public void GameOverPanel()
     {
+        // A game already over is not ended a second time: the countdown reaching 0:00 after a
+        // death or MinusFiveSeconds, or a death after the time has run out.
+        if (isLevelComplete)
+        {
+            return;
+        }
         isLevelComplete = true;
         SoundController.instance.die.Play();
 

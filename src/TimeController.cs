@@ -48,14 +48,10 @@ public class TimeController : MonoBehaviour
             DisplayTime();
         }
 
-        // The check runs even while paused, and the chain ends at 0:00. A game already over (a
-        // death, TimeOver or MinusFiveSeconds) is not ended a second time.
+        // The check runs even while paused, and the chain ends at 0:00.
         if (minute == 0 && second == 0)
         {
-            if (!GamePlayController.instance.isLevelComplete)
-            {
-                GamePlayController.instance.GameOverPanel();
-            }
+            GamePlayController.instance.GameOverPanel();
         }
         else
         {
